@@ -264,10 +264,10 @@ public class BusRoadInfo : MonoBehaviour
 	public void EndGetOff ()
 	{
 		NotificationCenter.DefaultCenter.PostNotification (this, "BusPeopleGoOffOver");
-		// This one-shot tip for level 2 reuses Tip_H_2.
+		// A one-shot tip for level 2.
 		if (!showLevelOneFirstStationComplete2 && Main.Sington ().GetUserData ().nowlevel == 2) {
 			DOVirtual.DelayedCall (1f, () => {
-				ShowTip_H_2 ();
+				ShowTip_H_3 ();
 			}, false);
 			showLevelOneFirstStationComplete2 = true;
 		}

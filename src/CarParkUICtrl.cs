@@ -132,10 +132,11 @@ public class CarParkUICtrl : MonoBehaviour {
 		}).SetId("CloseExit");
 	}
 	/// <summary>
-	/// isShowFail is only read here, so this panel opens on every call while the flag stays false.
+	/// Opens the fail panel once; later calls find isShowFail set.
 	/// </summary>
 	public void OpenFail() {
 		if (!isShowFail) {
+			isShowFail = true;
 			MasterAudio.PlaySound("Fail");
 			fail.SetActive(true);
 			UITween.ShowTween("Fail");
@@ -288,9 +289,8 @@ public class CarParkUICtrl : MonoBehaviour {
 
 	public void FreshSpeed() {
 		Vector3 targetVelocity = gameRule.userCar.Rigidbody.velocity*speedScale;
-		// Velocity in m/s times 3.6 gives km/h, but this prints the whole vector, not its
-		// magnitude.
-		speedText.text = (targetVelocity * 3.6f).ToString("f0");
+		// Speed in m/s times 3.6 gives km/h.
+		speedText.text = (targetVelocity.magnitude * 3.6f).ToString("f0");
 		// The vertical part is dropped, so climbing or falling adds no distance.
 		targetVelocity.y = 0;
 		distanceValue+=targetVelocity.magnitude*Time.deltaTime;

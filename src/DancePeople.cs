@@ -244,14 +244,11 @@ public class DancePeople : MonoBehaviour{
 		return SetGroundPosition.GetGroundPosition (sourcePosition, groundDetectOffset, (int)groundLayer);
 	}
 
-	/// <summary>
-	/// This also returns true while a passenger is still walking off.
-	/// </summary>
 	public bool HasGetOn()
 	{
 		if(walkPoints.Length>0)
 		{
-			if(walkToTarget==false || inGetOnState==false)
+			if(walkToTarget==false && inGetOnState==true)
 			{
 				return true;
 			}

@@ -7,7 +7,7 @@ public class LevelSelect : MonoBehaviour
 
     public List<GDELevelDataData> levelDataList = new List<GDELevelDataData>();
     public LevelListMaker maker;
-    public SelectType1 pageSelect;
+    public PageSelect pageSelect;
 
 	// Use this for initialization
 	void Start ()

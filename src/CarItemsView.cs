@@ -1,8 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DarkTonic.MasterAudio;
+using EnhancedUI.EnhancedScroller;
 
-public class ItemBuyButton : MonoBehaviour
+public class CarItemsView : EnhancedScrollerCellView
 {
 	public enum ItemType
 	{
@@ -18,7 +19,7 @@ public class ItemBuyButton : MonoBehaviour
 
 	public Text needmoney;
 
-	public GameDataEditor.GDEItemData data;
+	public GameDataEditor.GDEItemData _data;
 
 	public ItemType type;
 
@@ -44,8 +45,8 @@ public class ItemBuyButton : MonoBehaviour
 
 	public void LoadData(GameDataEditor.GDEItemData ndata)
 	{
-		data = ndata;
-		if (data.isunlcok)
+		_data = ndata;
+		if (_data.isunlcok)
 		{
 			SetUnLock();
 		}
@@ -59,7 +60,7 @@ public class ItemBuyButton : MonoBehaviour
 	{
 		MasterAudio.PlaySound("Menu_Click01");
 
-		if (data.isunlcok)
+		if (_data.isunlcok)
 		{
 			ChangeData();
 		}
@@ -69,11 +70,11 @@ public class ItemBuyButton : MonoBehaviour
 			{
 				// "BuyYes" and "SuccedWatchADs" are the callback names for cash and ad unlocks, so
 				// these methods must keep those names.
-				InfoWindowsCtrl.AddInfo(base.gameObject, "Do you wanna unlock this PAINT?", "BuyYes", false, "", true, data.money, "SuccedWatchADs");
+				InfoWindowsCtrl.AddInfo(base.gameObject, "Do you wanna unlock this PAINT?", "BuyYes", false, "", true, _data.money, "SuccedWatchADs");
 			}
 			if (type == ItemType.wheel)
 			{
-				InfoWindowsCtrl.AddInfo(base.gameObject, "Do you wanna unlock this TYRE?", "BuyYes", false, "", true, data.money, "SuccedWatchADs");
+				InfoWindowsCtrl.AddInfo(base.gameObject, "Do you wanna unlock this TYRE?", "BuyYes", false, "", true, _data.money, "SuccedWatchADs");
 			}
 		}
 	}
@@ -83,7 +84,7 @@ public class ItemBuyButton : MonoBehaviour
 	/// </summary>
 	private void SuccedWatchADs()
 	{
-		data.isunlcok = true;
+		_data.isunlcok = true;
 		SetUnLock();
 		ChangeData();
 		MasterAudio.PlaySound("Buy");
@@ -103,11 +104,11 @@ public class ItemBuyButton : MonoBehaviour
 
 	private void BuyYes()
 	{
-		if (Main.Sington().GetUserData().money >= data.money)
+		if (Main.Sington().GetUserData().money >= _data.money)
 		{
-			Main.Sington().GetUserData().money -= data.money;
-			data.isunlcok = true;
-			GoogleAnalyticsV4.instance.LogEvent("BuyItem", data.Key, "money", 0L);
+			Main.Sington().GetUserData().money -= _data.money;
+			_data.isunlcok = true;
+			GoogleAnalyticsV4.instance.LogEvent("BuyItem", _data.Key, "money", 0L);
 			SetUnLock();
 			ChangeData();
 			MasterAudio.PlaySound("Buy");
@@ -126,7 +127,7 @@ public class ItemBuyButton : MonoBehaviour
 	private void SetLock()
 	{
 		// A locked paint is shown at half brightness but kept fully opaque.
-		Color color = data.paintcolor * 0.5f;
+		Color color = _data.paintcolor * 0.5f;
 		if (type == ItemType.paint)
 		{
 			color.a = 1f;
@@ -138,14 +139,14 @@ public class ItemBuyButton : MonoBehaviour
 			// used.
 			color = Color.white * 0.5f;
 			color.a = 1f;
-			paintColor.sprite = Resources.Load<Sprite>("Icon/" + data.icon);
+			paintColor.sprite = Resources.Load<Sprite>("Icon/" + _data.icon);
 			paintColor.SetNativeSize();
 		}
 		color = Color.white * 0.5f;
 		color.a = 1f;
 		button.color = color;
 		carlock.gameObject.SetActive(true);
-		needmoney.text = string.Empty + data.money;
+		needmoney.text = string.Empty + _data.money;
 		for (var i = 0; i < unSelectFrame.Length; i++)
 		{
 			unSelectFrame[i].enabled = false;
@@ -155,10 +156,10 @@ public class ItemBuyButton : MonoBehaviour
 	private void SetUnLock()
 	{
 		// Wheels override this tint with white so the icon sprite keeps its own colours.
-		paintColor.color = data.paintcolor;
+		paintColor.color = _data.paintcolor;
 		if (type == ItemType.wheel)
 		{
-			paintColor.sprite = Resources.Load<Sprite>("Icon/" + data.icon);
+			paintColor.sprite = Resources.Load<Sprite>("Icon/" + _data.icon);
 			paintColor.SetNativeSize();
 			paintColor.color = Color.white;
 		}

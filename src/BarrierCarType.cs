@@ -1,0 +1,5 @@
+public enum BarrierCarType {
+	Car,
+	Bus,
+	Truck
+}

@@ -1,0 +1,5 @@
+using eeGames.Widget;
+
+public class SettingPanelW : Widget
+{
+}

@@ -1,0 +1,11 @@
+// Replacement for Unity Standard Assets' CrossPlatformInputManager: reads the stand-in's Input.
+using UnityEngine;
+
+namespace UnityStandardAssets.CrossPlatformInput
+{
+	public static class CrossPlatformInputManager
+	{
+		public static float GetAxis(string name) { return Input.GetAxis(name); }
+		public static bool GetButton(string name) { return Input.GetButton(name); }
+	}
+}
