@@ -71,7 +71,11 @@ public static class Program
 			case "click":
 				if (!HasMethod(go, a[2]))
 					return a[1] + " has no method " + a[2];
-				go.SendMessage(a[2]);
+				// A pointer handler is handed the press's event.
+				if (a[2] == "OnPointerUp")
+					go.SendMessage(a[2], new UnityEngine.EventSystems.PointerEventData());
+				else
+					go.SendMessage(a[2]);
 				break;
 			case "drag":
 				EnhancedScroller sc = go.GetComponent<EnhancedScroller>();

@@ -73,6 +73,8 @@ public static class Scenes
 		Transform ui = Go("Canvas").transform;
 		Add<Cover>("Cover", ui);
 		Tween("HelpUI", ui, "Help").AddComponent<HelpUI>();
+		Add<MoreGameButton>("MoreGame", ui);
+		Add<FaceBookButton>("FaceBook", ui);
 		Transform free = Go("FreeModeButton", ui).transform;
 		FreeModePopPanel pop = Tween("FreeModePopPanel", ui, "FreeModePanel").AddComponent<FreeModePopPanel>();
 		pop.LockFreemodeImage = Img("LockFreemode", free).gameObject;
