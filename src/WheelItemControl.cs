@@ -1,59 +1,20 @@
 using System.Collections.Generic;
-using UnityEngine;
-using EnhancedUI.EnhancedScroller;
 using GameDataEditor;
 
 /// <summary>
-/// Fills the garage's wheel scroller with the current car's wheel_list as CarItemsView cells.
+/// Fills the garage's wheel scroller with the current car's wheel_list.
 /// </summary>
-public class WheelItemControl : MonoBehaviour, IEnhancedScrollerDelegate
+public class WheelItemControl : CarItemControl
 {
-	public EnhancedScroller scroller;
+	protected override CarItemsView.ItemType Type { get { return CarItemsView.ItemType.wheel; } }
 
-	public CarItemsView cellPrefab;
-
-	public Garage garage;
-
-	private List<GDEItemData> items = new List<GDEItemData>();
-
-	/// <summary>
-	/// carChanged true (or nothing loaded yet): load the current car's wheels and centre its current
-	/// one. False: only the shown cells read their item again (lock state after a buy), keeping the
-	/// cells and the scroll position, since an open unlock window may target one of them.
-	/// </summary>
-	public void FreshView(bool carChanged)
+	protected override List<GDEItemData> CarItems ()
 	{
-		if (carChanged || scroller.Delegate != (IEnhancedScrollerDelegate)this)
-		{
-			items = garage.GetNowCar().wheel_list;
-			scroller.Delegate = this;
-			scroller.ReloadData();
-			JumpTo(garage.GetNowWheelNumber());
-			return;
-		}
-		for (int i = 0; i < scroller.activeCellViews.Count; i++)
-		{
-			CarItemsView cell = (CarItemsView)scroller.activeCellViews[i];
-			cell.LoadData(cell._data);
-		}
+		return garage.GetNowCar().wheel_list;
 	}
 
-	public void JumpTo(int index)
+	protected override int NowItemNumber ()
 	{
-		scroller.JumpToDataIndex(index);
-	}
-
-	public int GetNumberOfCells(EnhancedScroller scroller)
-	{
-		return items.Count;
-	}
-
-	public EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex)
-	{
-		CarItemsView cell = (CarItemsView)scroller.GetCellView(cellPrefab);
-		cell.name = items[dataIndex].Key;
-		cell.type = CarItemsView.ItemType.wheel;
-		cell.LoadData(items[dataIndex]);
-		return cell;
+		return garage.GetNowWheelNumber();
 	}
 }

@@ -492,8 +492,8 @@ public static class Scenes
 		lot.rangeLimit = new Transform[4];
 		for (int i = 0; i < 4; i++)
 			lot.rangeLimit[i] = Go("Corner" + (i + 1), t, (i % 2) * 10 + (i / 2) * 20, 0, (i % 2) * 10).transform;
-		lot.entrance = Add<MiniMapPoint>("Entrance", t).transform;
-		lot.exit = Add<MiniMapPoint>("Exit", t).transform;
+		lot.entrance = Add<MiniMapPoint>("LotEntrance", t).transform;
+		lot.exit = Add<MiniMapPoint>("LotExit", t).transform;
 		lot.entranceDoorTrigger = Add<DoorTrigger>("EntranceDoor", t);
 		lot.entranceDoorTrigger.gameObject.AddComponent<Collider>();
 		lot.exitDoorTrigger = Add<DoorTrigger>("ExitDoor", t);
