@@ -38,7 +38,7 @@ public class CarParkGameRule : MonoBehaviour
 	public bool caculateComplaint;
 	public BusParkMission currentParkingMission;
 
-	public GDELevelDataData level;
+	private GDELevelDataData level;
 
 	/// <summary>
 	/// The index of the open stop, or of the last one opened.
@@ -48,7 +48,7 @@ public class CarParkGameRule : MonoBehaviour
 	/// <summary>
 	/// The open stop's seconds left; below zero once its time has run out.
 	/// </summary>
-	public float missionTimeLeft;
+	private float missionTimeLeft;
 
 	/// <summary>
 	/// True from a stop's opening until the bus parks there.
@@ -58,7 +58,7 @@ public class CarParkGameRule : MonoBehaviour
 	/// <summary>
 	/// Set by the win or the fail, so that each happens once and the clock stops.
 	/// </summary>
-	public bool isOver;
+	private bool isOver;
 
 	void Awake ()
 	{
@@ -107,7 +107,7 @@ public class CarParkGameRule : MonoBehaviour
 	/// Opens stop index: shows it, points the arrow at it, starts its clock and puts its pizza in
 	/// the driver's box. Past the last stop the level is won.
 	/// </summary>
-	public void OpenMission (int index)
+	private void OpenMission (int index)
 	{
 		if (index >= levelCreator.motorGetOnAreaList.Count) {
 			Win ();
@@ -216,7 +216,7 @@ public class CarParkGameRule : MonoBehaviour
 	/// How many of the three star fees totalFee passes, with CarParkUICtrl's comparison (">"), so
 	/// the stars shown in play are the stars earned.
 	/// </summary>
-	public int GetStars ()
+	private int GetStars ()
 	{
 		int stars = 0;
 		if (totalFee > level.g1stFee) {
@@ -266,7 +266,7 @@ public class CarParkGameRule : MonoBehaviour
 	/// <summary>
 	/// Once: the bus stops and the fail panel opens.
 	/// </summary>
-	public void Fail ()
+	private void Fail ()
 	{
 		if (isOver) {
 			return;

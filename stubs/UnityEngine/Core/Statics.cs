@@ -10,7 +10,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get { return (float)t; } }
-		public static float unscaledTime { get { return (float)ut; } }
 		public static float timeScale { get; set; } = 1f;
 	}
 
@@ -30,7 +29,6 @@ namespace UnityEngine
 		internal static Dictionary<string, bool> buttons = new Dictionary<string, bool>();
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKey(KeyCode key) { return down.Contains(key); }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static bool GetButton(string buttonName) { bool v; return buttons.TryGetValue(buttonName, out v) && v; }
 
@@ -53,7 +51,6 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; } = "";
 		public static void Quit() { Host.QuitRequested = true; }
 		public static void OpenURL(string url) { Console.Out.WriteLine("OpenURL: " + url); }
-		public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
 	}
 
 	public static class PlayerPrefs
@@ -69,7 +66,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
-		public static void Save() { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
