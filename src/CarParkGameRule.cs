@@ -30,6 +30,11 @@ public class CarParkGameRule : MonoBehaviour
 	/// </summary>
 	public int checkPointReward = 100;
 
+	/// <summary>
+	/// Free mode's checkpoints (Rings), shown only in free mode.
+	/// </summary>
+	public GameObject[] freeModeObjects;
+
 	public float time;
 	public float currentFee;
 	public float tempCurrentFee;
@@ -69,6 +74,13 @@ public class CarParkGameRule : MonoBehaviour
 	{
 		level = Main.Sington ().GetNowLevelData (Main.Sington ().GetUserData ().nowlevel);
 		bool freeMode = ModeInfo.GetSington ().IsInFreeMode ();
+		// The bus is the saved car, with its paint, wheels and stats.
+		PartyBus bus = userCar.GetComponent<PartyBus> ();
+		bus.CarName = Main.Sington ().GetUserData ().nowcar;
+		bus.FreashPartyBusSurface ();
+		for (int i = 0; i < freeModeObjects.Length; i++) {
+			freeModeObjects [i].SetActive (freeMode);
+		}
 		caculateComplaint = level.maxComplaintValue > 0 && !freeMode;
 		NotificationCenter.DefaultCenter.AddObserver (this, "ParkComplete");
 		NotificationCenter.DefaultCenter.AddObserver (this, "BusPeopleGoOffOver");
@@ -279,12 +291,16 @@ public class CarParkGameRule : MonoBehaviour
 
 	/// <summary>
 	/// The camera follows the bus with its "Camera1" data, or the driver with "Camera2" (which
-	/// BusRoadInfo mirrors in a reverse park).
+	/// BusRoadInfo mirrors in a reverse park): the data is copied into the camera's current
+	/// cameraName, angleOffset and positionOffset.
 	/// </summary>
 	public void ToggleCameraTarget (bool onBus)
 	{
 		followCamera.target = onBus ? userCar.transform : busRoadInfo.deliver.transform;
-		followCamera.ReturnCamera (onBus ? "Camera1" : "Camera2");
+		SmoothFollowData data = followCamera.ReturnCamera (onBus ? "Camera1" : "Camera2");
+		followCamera.cameraName = data.name;
+		followCamera.angleOffset = data.angleOffset;
+		followCamera.positionOffset = data.positionOffset;
 	}
 
 	/// <summary>
@@ -299,12 +315,12 @@ public class CarParkGameRule : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The skip button. Once the pizza is handed over the driver is already walking back, and a
-	/// skip then would leave the hand-over's tween to walk the new driver; it is ignored.
+	/// The skip button. Between the hand-over and the driver starting to walk back, a skip would
+	/// leave the hand-over's tween to walk the new driver; it is ignored then.
 	/// </summary>
 	public void OnSkip ()
 	{
-		if (currentParkingMission != null && !busRoadInfo.hasCopyPizza) {
+		if (currentParkingMission != null && !(busRoadInfo.hasCopyPizza && !busRoadInfo.deliver.walkToTarget)) {
 			currentParkingMission.SkipGetIn ();
 		}
 	}

@@ -1,6 +1,8 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 
+/// <summary>
+/// Shows its tween for animTime seconds; a replay within that time shows it for animTime again.
+/// </summary>
 public class GetRewardAnim : MonoBehaviour
 {
 	public float animTime = 1f;
@@ -10,6 +12,12 @@ public class GetRewardAnim : MonoBehaviour
 	public void PlayAnim()
 	{
 		UITween.ShowTween(tweenName);
-		MasterAudio.PlaySound("Buy");
+		CancelInvoke("HideAnim");
+		Invoke("HideAnim", animTime);
+	}
+
+	private void HideAnim()
+	{
+		UITween.HideTween(tweenName);
 	}
 }

@@ -2,9 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// The following camera. ReturnCamera copies a named data set into cameraName, angleOffset and
-/// positionOffset; BusRoadInfo compares and mirrors those copies, so the data itself stays
-/// unchanged.
+/// The following camera. CarParkGameRule.ToggleCameraTarget copies a named data set (from
+/// ReturnCamera) into cameraName, angleOffset and positionOffset; BusRoadInfo compares and mirrors
+/// those copies, so the data itself stays unchanged.
 /// </summary>
 public class SmoothFollow : MonoBehaviour
 {
@@ -20,15 +20,12 @@ public class SmoothFollow : MonoBehaviour
 	private const float followSpeed = 5f;
 
 	/// <summary>
-	/// Makes the data of that name current and returns it; null when none has that name.
+	/// The data of that name, changing nothing; null when none has that name.
 	/// </summary>
 	public SmoothFollowData ReturnCamera (string targetName)
 	{
 		for (int i = 0; i < datas.Count; i++) {
 			if (datas [i].name == targetName) {
-				cameraName = datas [i].name;
-				angleOffset = datas [i].angleOffset;
-				positionOffset = datas [i].positionOffset;
 				return datas [i];
 			}
 		}

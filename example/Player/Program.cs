@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,9 +11,14 @@ using EnhancedUI.EnhancedScroller;
 // The host's part: builds the scenes, steps frames and carries out typed commands.
 public static class Program
 {
+	// The save, kept between runs in the working directory as Unity keeps PlayerPrefs.
+	const string SaveFile = "PlayerPrefs.txt";
+
 	public static void Main()
 	{
 		Host.BuildScene = Scenes.Build;
+		if (File.Exists(SaveFile))
+			Host.LoadPrefs(File.ReadAllText(SaveFile));
 		// The load happens at the first frame's end; the second runs the scene's Start.
 		SceneManager.LoadScene("Cover");
 		Frame();
@@ -39,6 +45,7 @@ public static class Program
 			if (!Host.QuitRequested)
 				Frame();
 		}
+		File.WriteAllText(SaveFile, Host.SavedPrefs());
 	}
 
 	// One frame; a script's exception is told and the run goes on.
@@ -54,9 +61,9 @@ public static class Program
 
 	static string Run(string[] a)
 	{
-		int need = a[0] switch { "click" or "drag" or "axis" or "button" or "enter" or "exit" => 3, "move" => 5, "key" or "wait" => 2, "show" => 1, _ => -1 };
+		int need = a[0] switch { "click" or "drag" or "axis" or "button" or "enter" or "exit" => 3, "move" => 5, "press" or "key" or "wait" => 2, "show" => 1, _ => -1 };
 		if (need < 0)
-			return "unknown command: " + a[0] + " (click, drag, key, axis, button, enter, exit, move, wait, show, quit)";
+			return "unknown command: " + a[0] + " (click, press, drag, key, axis, button, enter, exit, move, wait, show, quit)";
 		if (a.Length < need)
 			return a[0] + ": too few arguments";
 		GameObject go = null;
@@ -71,11 +78,23 @@ public static class Program
 			case "click":
 				if (!HasMethod(go, a[2]))
 					return a[1] + " has no method " + a[2];
+				// The store's answers: only a paid purchase runs them, and billing here answers unpaid.
+				if (a[2] == "BuySucceeded" || a[2] == "GetFirstPurchaseReward")
+					return a[2] + " is the store's answer to a paid purchase; billing here answers unpaid";
+				Button wired = Host.WiredButton(go, a[2]);
+				if (wired != null)
+					return a[1] + " " + a[2] + " is the press of the button " + wired.name + " (press " + wired.name + ")";
 				// A pointer handler is handed the press's event.
 				if (a[2] == "OnPointerUp")
 					go.SendMessage(a[2], new UnityEngine.EventSystems.PointerEventData());
 				else
 					go.SendMessage(a[2]);
+				break;
+			case "press":
+				Button b = go.GetComponent<Button>();
+				if (b == null)
+					return a[1] + " has no Button";
+				b.OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
 				break;
 			case "drag":
 				EnhancedScroller sc = go.GetComponent<EnhancedScroller>();

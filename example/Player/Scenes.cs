@@ -4,7 +4,7 @@ using EnhancedUI.EnhancedScroller;
 using eeGames.Widget;
 
 // What each scene holds: only the objects its scripts look up or their jobs need, wired by field,
-// no art. Called by the host inside Host.Build, so Awake runs after the fields are set.
+// no art. Called after a scene load (Host.BuildScene) inside a held build, so Awake runs after the fields are set.
 public static class Scenes
 {
 	public static void Build(string sceneName)
@@ -71,14 +71,17 @@ public static class Scenes
 	static void Cover()
 	{
 		Transform ui = Go("Canvas").transform;
-		Add<Cover>("Cover", ui);
+		Cover cover = Add<Cover>("Cover", ui);
 		Tween("HelpUI", ui, "Help").AddComponent<HelpUI>();
 		Add<MoreGameButton>("MoreGame", ui);
 		Add<FaceBookButton>("FaceBook", ui);
 		Transform free = Go("FreeModeButton", ui).transform;
 		FreeModePopPanel pop = Tween("FreeModePopPanel", ui, "FreeModePanel").AddComponent<FreeModePopPanel>();
+		// The free-mode button's two looks: locked, its press opens the panel; unlocked, it plays.
 		pop.LockFreemodeImage = Img("LockFreemode", free).gameObject;
+		pop.LockFreemodeImage.AddComponent<Button>().onClick.AddListener(pop.ShowFreePanel);
 		pop.nomalFreemodeImage = Img("NomalFreemode", free).gameObject;
+		pop.nomalFreemodeImage.AddComponent<Button>().onClick.AddListener(cover.OnFreeMode);
 		pop.nowStar = Txt("NowStar", pop.transform);
 		pop.destStar = Txt("DestStar", pop.transform);
 		pop.ProsessSliderImage = Img("Progress", pop.transform);
@@ -152,8 +155,6 @@ public static class Scenes
 		Transform t = g.transform;
 		g.busSpace = Go("BusSpace", t).transform;
 		g.ccamera = Go("Camera", t).transform;
-		// The saved car's bus as PartyBus paints it (the ShowBus models are blank placeholders).
-		Bus(g.busSpace, "ShowroomBus");
 
 		Transform buy = Tween("BuyCarBanner", t, "BuyCarBanner").transform;
 		g.CarControl = Scroller<BuyCarControl>("CarScroller", buy, out g.buyCarScroller);
@@ -246,21 +247,6 @@ public static class Scenes
 		return ls.gameObject;
 	}
 
-	// The saved car's bus: PartyBus paints its body and swaps the wheel models of its two axles.
-	static PartyBus Bus(Transform parent, string name)
-	{
-		PartyBus bus = Add<PartyBus>(name, parent);
-		bus.CarName = GameDataEditor.GDEDataManager.GetString("UserData_nowcar", "car1");
-		bus.body = bus.gameObject.AddComponent<Renderer>().material;
-		bus.wheelChangers = new PartyBusWheelChanger[2];
-		for (int i = 0; i < 2; i++)
-		{
-			bus.wheelChangers[i] = Add<PartyBusWheelChanger>(i == 0 ? "FrontWheels" : "RearWheels", bus.transform);
-			Go("Wheel", bus.wheelChangers[i].transform);
-		}
-		return bus;
-	}
-
 	// ---- ingameDay ----
 	static void InGame()
 	{
@@ -271,8 +257,16 @@ public static class Scenes
 		cam.datas.Add(new SmoothFollowData { name = "Camera2", angleOffset = 90, positionOffset = new Vector3(0, 2, -4) });
 		rule.followCamera = cam;
 
-		// The bus: tagged Player, its ParkCube carries BusRoadInfo and the driver's walk points.
-		PartyBus bus = Bus(null, "Bus");
+		// The bus: tagged Player, its ParkCube carries BusRoadInfo and the driver's walk points;
+		// PartyBus paints its body and swaps the wheel models of its two axles.
+		PartyBus bus = Add<PartyBus>("Bus");
+		bus.body = bus.gameObject.AddComponent<Renderer>().material;
+		bus.wheelChangers = new PartyBusWheelChanger[2];
+		for (int i = 0; i < 2; i++)
+		{
+			bus.wheelChangers[i] = Add<PartyBusWheelChanger>(i == 0 ? "FrontWheels" : "RearWheels", bus.transform);
+			Go("Wheel", bus.wheelChangers[i].transform);
+		}
 		GameObject b = bus.gameObject;
 		b.tag = "Player";
 		b.AddComponent<Rigidbody>();
@@ -343,8 +337,9 @@ public static class Scenes
 
 		InGameUI(rule);
 
-		// Free mode's checkpoints, there only in free mode.
+		// Free mode's checkpoints, shown by the rule in free mode only.
 		GameObject free = Go("FreeMode");
+		rule.freeModeObjects = new[] { free };
 		for (int i = 1; i <= 2; i++)
 		{
 			Ring r = Add<Ring>("Ring" + i, free.transform);
@@ -352,7 +347,6 @@ public static class Scenes
 			r.gameObject.AddComponent<Collider>();
 			r.eatEffect = Host.NewPrefab("RingEffect");
 		}
-		free.SetActive(PlayerPrefs.GetInt(ModeInfo.GetSington().IsFreeMode, 0) == 1);
 
 		Parts();
 	}

@@ -32,7 +32,10 @@ public class GarageTests
 		Host.Step(2);
 	}
 
-	static string BusPaint { get { return World.Get<PartyBus>("ShowroomBus").body.GetTexture("_MainTex").name; } }
+	// The model shown for the current car.
+	static PartyBus Model() { return G.carShows[G.nowCar].GetComponent<PartyBus>(); }
+
+	static string BusPaint { get { return Model().GetComponent<Renderer>().material.GetTexture("_MainTex").name; } }
 
 	static WidgetName Top { get { return WidgetManager.Instance.GetTopWidget().Id; } }
 
@@ -154,19 +157,24 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void OwnedItemRepaintsTheBus()
+	public void OwnedItemRepaintsTheShownCarsModel()
 	{
 		World.Load("Garage");
-		Data<GDEItemData>("car1_Paint2").isunlcok = true;
-		Data<GDEItemData>("car1_Wheel2").isunlcok = true;
+		Car("car2").isunlcok = true;
+		Data<GDEItemData>("car2_Paint2").isunlcok = true;
+		Data<GDEItemData>("car2_Wheel2").isunlcok = true;
 		Reload();
+		Drag("CarScroller", 1);
 		Drag("PaintScroller", 1);
-		Assert.Equal("car1_Paint2", Car("car1").nowpaint.Key);
-		Assert.Equal("Paint2", BusPaint);
-		World.Click("car1_Wheel2", "OnClick");
-		Assert.Equal("car1_Wheel2", Car("car1").nowwheel.Key);
-		Assert.Equal("Wheel2", World.Get<PartyBus>("ShowroomBus").wheelChangers[0].currentWheel.name);
+		Assert.Equal("car2_Paint2", Car("car2").nowpaint.Key);
+		Assert.Equal(("car2", "Paint2"), (Model().CarName, BusPaint));
+		World.Click("car2_Wheel2", "OnClick");
+		Assert.Equal("car2_Wheel2", Car("car2").nowwheel.Key);
+		Assert.Equal("Wheel2", Model().wheelChangers[0].currentWheel.name);
 		Assert.Null(World.Find("InfoWindows"));
+		Drag("CarScroller", 0);
+		Assert.Equal(("car1", "Paint1"), (Model().CarName, BusPaint));
+		Assert.Equal("Wheel1", Model().wheelChangers[1].currentWheel.name);
 	}
 
 	[Fact]

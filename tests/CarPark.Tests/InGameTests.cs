@@ -114,12 +114,36 @@ public class InGameTests
 	}
 
 	[Fact]
-	public void SpeedShowsKilometresAnHour()
+	public void SkipIsIgnoredOnlyBetweenTheHandOverAndTheWalkBack()
 	{
-		Load();
-		World.Get<Rigidbody>("Bus").velocity = new Vector3(0, 0, 10);
-		Host.Step();
-		Assert.Equal("36", World.Get<Text>("Speed").text);
+		Load(() => World.User.nowlevel = 4);
+		Park(1);
+		Until(() => Rule.totalFee > 0);
+		int fee = Rule.totalFee;
+		PizzaDeliver driver = Rule.busRoadInfo.deliver;
+		World.Click("CarParkGameRule", "OnSkip");
+		Assert.Same(driver, Rule.busRoadInfo.deliver);
+		Until(() => driver.walkToTarget);
+		World.Click("CarParkGameRule", "OnSkip");
+		Assert.NotSame(driver, Rule.busRoadInfo.deliver);
+		Host.Wait(1.1f);
+		Assert.False(Shown("Skip"));
+		Assert.Equal(fee, Rule.totalFee);
+		Assert.True(Rule.userCar.canControl && Rule.missionIndex == 1);
+	}
+
+	[Fact]
+	public void ThrottleDrivesTheBusToItsUpgradedTopSpeedAndTheBrakeSlowsIt()
+	{
+		Load(() => Data<GDECarData>("car1").currentLevel = 2);
+		Vector3 start = Rule.userCar.transform.position;
+		Host.SetAxis("Vertical", 1);
+		Host.Wait(3);
+		Assert.Equal("120", World.Get<Text>("Speed").text);
+		Assert.True(Rule.userCar.transform.position.z - start.z > 50);
+		Host.SetButton("Jump", true);
+		Host.Wait(0.5f);
+		Assert.True(Rule.userCar.Rigidbody.velocity.magnitude * 3.6f < 60);
 	}
 
 	[Fact]
@@ -139,6 +163,15 @@ public class InGameTests
 			Host.Wait(1.1f);
 			Assert.False(panel.activeSelf);
 		}
+	}
+
+	[Fact]
+	public void LevelOpensOnTheBusCamera()
+	{
+		Load();
+		SmoothFollow cam = Rule.followCamera;
+		Assert.Equal(("Camera1", 0f, new Vector3(0, 3, -6)), (cam.cameraName, cam.angleOffset, cam.positionOffset));
+		Assert.Equal(90, cam.ReturnCamera("Camera2").angleOffset);
 	}
 
 	[Fact]
@@ -169,20 +202,23 @@ public class InGameTests
 	}
 
 	[Fact]
-	public void BusTakesItsCarsLook()
+	public void BusIsTheSavedCarWithItsLook()
 	{
 		Load(() =>
 		{
-			GDECarData car = Data<GDECarData>("car1");
+			World.User.nowcar = "car2";
+			GDECarData car = Data<GDECarData>("car2");
 			car.currentLevel = 3;
-			car.nowpaint = Data<GDEItemData>("car1_Paint2");
-			car.nowwheel = Data<GDEItemData>("car1_Wheel3");
+			car.nowpaint = Data<GDEItemData>("car2_Paint2");
+			car.nowwheel = Data<GDEItemData>("car2_Wheel3");
 		});
 		PartyBus bus = World.Get<PartyBus>("Bus");
+		Assert.Equal("car2", bus.CarName);
 		Assert.Equal("Paint2", bus.body.GetTexture("_MainTex").name);
 		Assert.Equal("Wheel3", bus.wheelChangers[1].currentWheel.name);
-		Assert.Equal(36, Rule.userCar.steerAngle);
-		Assert.Equal(130, Rule.userCar.maxspeed);
+		Assert.Equal(37, Rule.userCar.steerAngle);
+		Assert.Equal(140, Rule.userCar.maxspeed);
+		Assert.False(Shown("Ring1"));
 	}
 
 	[Fact]
@@ -197,6 +233,9 @@ public class InGameTests
 		Assert.Equal(1100, World.User.money);
 		Assert.False(Shown("Ring1"));
 		Assert.Equal("+100", World.Get<Text>("ShowCash").text);
+		Assert.True(World.Get<UITween>("ShowCash").isShow);
+		Host.Wait(1.5f);
+		Assert.False(World.Get<UITween>("ShowCash").isShow);
 	}
 
 	[Fact]

@@ -140,13 +140,14 @@ public class PartsTests
 	{
 		World.Load("ingameDay");
 		RCC_CarControllerV3 car = World.Get<RCC_CarControllerV3>("Bus");
-		car.inbraking = true;
-		car.Rigidbody.velocity = new Vector3(0, 0, 30);
+		Host.SetButton("Jump", true);
+		// Below the minimum only the car's own brake acts.
+		car.Rigidbody.velocity = car.transform.forward * 10;
 		Host.Step();
-		Assert.Equal(30 - 30 * 10 * 0.5f / 30, car.Rigidbody.velocity.z, 3);
-		car.Rigidbody.velocity = new Vector3(0, 0, 10);
+		float own = 10 - car.Rigidbody.velocity.magnitude;
+		car.Rigidbody.velocity = car.transform.forward * 30;
 		Host.Step();
-		Assert.Equal(10, car.Rigidbody.velocity.z);
+		Assert.Equal((30 - own) * (1 - 10 * 0.5f / 30), car.Rigidbody.velocity.magnitude, 3);
 	}
 
 	[Fact]

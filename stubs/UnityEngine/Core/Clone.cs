@@ -55,6 +55,8 @@ namespace UnityEngine
 				if (c is Transform) continue;
 				Component n = g.AddComponent(c.GetType());
 				if (c is Behaviour b) ((Behaviour)n).on = b.on;
+				// A reference to the original renderer's material points at the copy's own.
+				if (c is Renderer rd && rd.mat != null) map[rd.mat] = ((Renderer)n).material;
 				map[c] = n;
 			}
 			foreach (Transform k in st.kids.ToArray()) Copy(k.go, t, map);

@@ -11,7 +11,6 @@ namespace UnityEngine
 		public static float FrameDelta = 1f / 30f; // unscaled seconds per frame
 
 		public static void Reset() { World.Reset(); }
-		public static void Build(Action build) { World.Build(build); }
 		public static void Step(int frames = 1) { for (int i = 0; i < frames; i++) World.Frame(); }
 		public static void Wait(float seconds)
 		{
@@ -35,5 +34,17 @@ namespace UnityEngine
 			return g;
 		}
 		public static List<GameObject> SceneRoots() { return World.Roots(); }
+		// The scene's button (active or not) whose press calls that method of one of the object's components.
+		public static UI.Button WiredButton(GameObject target, string method)
+		{
+			foreach (GameObject r in World.Roots())
+				foreach (UI.Button b in r.GetComponentsInChildren<UI.Button>(true))
+					foreach (Delegate d in b.onClick.calls?.GetInvocationList() ?? new Delegate[0])
+						if (d.Target is Component c && (object)c.go == target && d.Method.Name == method) return b;
+			return null;
+		}
+		// The save kept between runs, as Unity keeps PlayerPrefs on disk (the start keeps it in a file).
+		public static string SavedPrefs() { return PlayerPrefs.Saved(); }
+		public static void LoadPrefs(string saved) { PlayerPrefs.Load(saved); }
 	}
 }

@@ -113,6 +113,7 @@ namespace UnityEngine
 				Transform at = path == "" ? root.transform : root.transform.Find(path);
 				if ((object)at == null) { Debug.LogWarning("Prefab: no object at " + path); return null; }
 				if (t == typeof(GameObject) || t == typeof(Object)) return at.go;
+				if (t == typeof(Material)) return at.go.GetComponent<Renderer>()?.material; // that object's renderer's
 				return typeof(Transform).IsAssignableFrom(t) ? at : at.go.GetComponent(t);
 			}
 			if (t.IsArray)

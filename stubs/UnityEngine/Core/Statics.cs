@@ -1,6 +1,8 @@
-// Stand-in for Unity's Time, Input, KeyCode, Debug, Application, SceneManager, PlayerPrefs (in memory) and the attributes the scripts use.
+// Stand-in for Unity's Time, Input, KeyCode, Debug, Application, SceneManager, PlayerPrefs (in memory; the host may save and load them) and the attributes the scripts use.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -66,6 +68,19 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
+
+		// As text: one JSON object of keys and values for each kind (Int32, Single, String).
+		internal static string Saved()
+		{
+			return JsonSerializer.Serialize(prefs.GroupBy(p => p.Value.GetType().Name)
+				.ToDictionary(k => k.Key, k => k.OrderBy(p => p.Key).ToDictionary(p => p.Key, p => p.Value)), new JsonSerializerOptions { WriteIndented = true });
+		}
+		internal static void Load(string saved)
+		{
+			foreach (var kind in JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, JsonElement>>>(saved))
+				foreach (var p in kind.Value)
+					prefs[p.Key] = kind.Key == "Int32" ? p.Value.GetInt32() : kind.Key == "Single" ? p.Value.GetSingle() : (object)p.Value.GetString();
+		}
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

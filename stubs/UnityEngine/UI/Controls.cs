@@ -9,6 +9,7 @@ namespace UnityEngine.UI
 	public class Button : Selectable
 	{
 		public UnityEvent onClick = new UnityEvent();
+		public virtual void OnPointerClick(PointerEventData eventData) { onClick.Invoke(); } // the press
 	}
 
 	public class Slider : Selectable

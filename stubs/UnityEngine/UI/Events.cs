@@ -6,7 +6,7 @@ namespace UnityEngine.Events
 	[System.Serializable]
 	public class UnityEvent
 	{
-		UnityAction calls; // runtime listeners: not serialized, so Instantiate does not copy them (as in Unity)
+		internal UnityAction calls; // runtime listeners: not serialized, so Instantiate does not copy them (as in Unity)
 		public void AddListener(UnityAction call) { calls += call; }
 		public void RemoveListener(UnityAction call) { calls -= call; }
 		public void Invoke() { calls?.Invoke(); }

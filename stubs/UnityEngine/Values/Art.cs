@@ -25,7 +25,7 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		Material mat;
+		internal Material mat;
 		// The renderer's own material, made on first use (not copied by Instantiate).
 		public Material material => mat ?? (mat = new Material { name = gameObject.name + " (Instance)" });
 	}

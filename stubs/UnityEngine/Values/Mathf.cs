@@ -21,9 +21,8 @@ namespace UnityEngine
 	public static class Random
 	{
 		static readonly System.Random rng = new System.Random();
-		// int: max excluded (min when max <= min); float: both ends included.
+		// max excluded (min when max <= min).
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-		public static float Range(float min, float max) => min + (max - min) * (float)(rng.Next(0, 16777217) / 16777216.0);
 	}
 
 	public struct LayerMask

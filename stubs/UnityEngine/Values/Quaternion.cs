@@ -111,10 +111,5 @@ namespace UnityEngine
 			Vector3 c = Vector3.Cross(u, v) * 2;
 			return v + c * q.w + Vector3.Cross(u, c);
 		}
-
-		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
-		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
-		public override bool Equals(object o) => o is Quaternion q && x == q.x && y == q.y && z == q.z && w == q.w;
-		public override int GetHashCode() => HashCode.Combine(x, y, z, w);
 	}
 }
