@@ -4,7 +4,8 @@ using EnhancedUI.EnhancedScroller;
 using eeGames.Widget;
 
 // What each scene holds: only the objects its scripts look up or their jobs need, wired by field,
-// no art. Called after a scene load (Host.BuildScene) inside a held build, so Awake runs after the fields are set.
+// no art. Called after a scene load (Host.BuildScene) inside a held build, so Awake runs after the
+// fields are set.
 public static class Scenes
 {
 	public static void Build(string sceneName)
