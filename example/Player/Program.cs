@@ -79,7 +79,7 @@ public static class Program
 				if (!HasMethod(go, a[2]))
 					return a[1] + " has no method " + a[2];
 				// The store's answers: only a paid purchase runs them, and billing here answers unpaid.
-				if (a[2] == "BuySucceeded" || a[2] == "GetFirstPurchaseReward")
+				if (a[2] == "BuySucceeded" || a[2] == "GetFirstPurchaseReward" || a[2] == "firstPurchaseReward")
 					return a[2] + " is the store's answer to a paid purchase; billing here answers unpaid";
 				Button wired = Host.WiredButton(go, a[2]);
 				if (wired != null)

@@ -122,6 +122,7 @@ public static class Scenes
 		c.bg = c.gameObject.AddComponent<Image>();
 		c.text = Txt("Text", c.transform);
 		c.addButton = Btn("Add", c.transform);
+		c.addButton.onClick.AddListener(c.OnShop);
 		c.addButtonImage = c.addButton.gameObject.AddComponent<Image>();
 	}
 
@@ -167,8 +168,11 @@ public static class Scenes
 		g.carNeedMoney = Txt("CarPrice", lk);
 		g.CarNeedRealMoneyText = Txt("CarRealPrice", lk);
 		g.cashBuyCarButton = Btn("CashBuy", lk);
+		g.cashBuyCarButton.onClick.AddListener(g.BuyCar);
 		g.realMoneyBuyCarButton = Btn("RealMoneyBuy", lk);
+		g.realMoneyBuyCarButton.onClick.AddListener(g.OnRealMoneyBuy);
 		g.claimCarButton = Btn("ClaimCar", lk);
+		g.claimCarButton.onClick.AddListener(g.BuyCar);
 		Tween("OnlyMoney", buy, "OnlyMoney");
 
 		Transform paint = Tween("PaintBanner", t, "PaintBanner").transform;
@@ -395,6 +399,7 @@ public static class Scenes
 		c.tempCurrentFeeText = Txt("StopFee", t);
 		c.blackmask = Go("BlackMask", t);
 		c.skipButton = Btn("Skip", t);
+		c.skipButton.onClick.AddListener(rule.OnSkip);
 		c.skipButton.gameObject.SetActive(false);
 
 		c.countFeeSlot = Slot("FeeBar", t);
@@ -501,6 +506,7 @@ public static class Scenes
 
 		PizzaBoxItem box = Add<PizzaBoxItem>("PizzaBoxItem", Go("PartsCanvas").transform);
 		box.pizzaButton = box.gameObject.AddComponent<Button>();
+		box.pizzaButton.onClick.AddListener(box.OnDelive);
 		box.leftCountText = Txt("Count", box.transform);
 		box.pizzaPreview = Img("Preview", box.transform);
 		box.selectFrame = Img("Selected", box.transform).rectTransform;

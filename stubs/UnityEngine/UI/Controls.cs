@@ -9,7 +9,8 @@ namespace UnityEngine.UI
 	public class Button : Selectable
 	{
 		public UnityEvent onClick = new UnityEvent();
-		public virtual void OnPointerClick(PointerEventData eventData) { onClick.Invoke(); } // the press
+		// The press; a disabled Button takes none.
+		public virtual void OnPointerClick(PointerEventData eventData) { if (enabled) onClick.Invoke(); }
 	}
 
 	public class Slider : Selectable
