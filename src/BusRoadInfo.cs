@@ -247,7 +247,7 @@ public class BusRoadInfo : MonoBehaviour
 
 	public void PlayThankYouSound ()
 	{
-		currentParkMission.getInList [0].PlaySound (currentParkMission.getInList [0].thankyouSound);
+		currentParkMission.getInList [0].PlaySound (ref currentParkMission.getInList [0].thankyouSound);
 	}
 	//Buses go
 	public void GetOff ()

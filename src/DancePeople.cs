@@ -194,11 +194,11 @@ public class DancePeople : MonoBehaviour{
 				{
 					if(nowPoint==walkPoints.Length-1 || (nowPoint==walkPoints.Length-2))
 					{
-						// The get-on sound is checked every frame within range and can repeat; the
+						// The get-on sound plays once within range (PlaySound clears the field); the
 						// distance counts the rest of the path over the last two points.
 						if((nowPoint==walkPoints.Length-1 && currentDistanceVector.magnitude<=SoundsStmosphere.Instance.getOnDistanceOffset) || (nowPoint==walkPoints.Length-2 && (Vector3.Distance (walkPoints [nowPoint].position, walkPoints [nowPoint+1].position) + currentDistanceVector.magnitude)<=SoundsStmosphere.Instance.getOnDistanceOffset))
 						{
-							PlaySound(getOnSound);
+							PlaySound(ref getOnSound);
 						}
 					}
 				}else{
@@ -207,7 +207,7 @@ public class DancePeople : MonoBehaviour{
                         Vector3 tempVector = transform.position - walkPoints[(nowPoint - 1)].position;tempVector.y=0;
 						if(tempVector.magnitude>=SoundsStmosphere.Instance.getOffDistanceOffset)
 						{
-							PlaySound(getOffSound);
+							PlaySound(ref getOffSound);
 						}
 					}
 				}
@@ -268,12 +268,12 @@ public class DancePeople : MonoBehaviour{
 		return false;
 	}
 
-	public void PlaySound (string targetSound) {
+	public void PlaySound (ref string targetSound) {
 
 		if(targetSound!=null && targetSound.Length>1){
 			Debug.Log(gameObject +" -> Play Sound :" +targetSound);
 			MasterAudio.PlaySound(targetSound);
-			// This only clears the parameter, so the caller's field and later plays are unchanged.
+			// Clears the caller's field, so the sound plays once.
 			targetSound=string.Empty;
 		}
 	}

@@ -95,7 +95,8 @@ public class LevelCreator : MonoBehaviour
         startPoint.SetParent(transform);
         SetGroundHeight(startPoint.gameObject);
         availableMissionList.Remove(currentPoint);
-        currentPoint = availableMissionList[Random.Range(0, availableMissionList.Count * 100) % availableMissionList.Count];
+        if (availableMissionList.Count > 0)
+            currentPoint = availableMissionList[Random.Range(0, availableMissionList.Count * 100) % availableMissionList.Count];
     }
 
     [ContextMenu("ClearLevel")]

@@ -37,7 +37,7 @@ public class TopBarW : Widget
         DOVirtual.DelayedCall(3, delegate ()
         {
             dailyButton.SetLight(!DailyBonusControl.HasGotAdsReward());
-        }, true);
+        }, true).SetId(this);
     }
     public void OnBack()
     {
@@ -60,6 +60,7 @@ public class TopBarW : Widget
         cashButton.onClick.RemoveListener(OnCashClick);
         settingButton._button.onClick.RemoveListener(OnSettingClick);
         DailyBonusControl.OnGetReward -= FreshRedPointSymbol;
+        DOTween.Kill(this);
         DestroyWidget();
     }
     void OnShopClick()

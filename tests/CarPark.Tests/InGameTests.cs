@@ -54,6 +54,7 @@ public class InGameTests
 	public void LevelOneRunsFromTheFirstStopToTheWin()
 	{
 		Load();
+		Rule.busRoadInfo.deliver.getOnSound = "GetOn";
 		Park(1);
 		Host.Wait(1);
 		Assert.True(Shown("ParkInfo"));
@@ -66,7 +67,7 @@ public class InGameTests
 		Assert.Equal(driver.transform, Rule.followCamera.target);
 		// 100 base and 57 of the stop's 60 s left when parked.
 		Assert.Equal(157, Rule.totalFee);
-		Until(() => Rule.missionOpen);
+		Assert.Equal(1, Count(World.Output(() => Until(() => Rule.missionOpen)), "Sound: GetOn"));
 		Assert.Equal(Rule.driverParent, driver.transform.parent);
 		Assert.Equal(Rule.userCar.transform, Rule.followCamera.target);
 		Assert.True(Rule.userCar.canControl && Rule.missionOpen && Rule.missionIndex == 1);

@@ -55,6 +55,10 @@ public class LevelSelectTests
 		PagePoint1 dots = World.Get<PagePoint1>("Pages");
 		Assert.Equal(1, dots.selector.nowPage);
 		Assert.Equal(new[] { "PageOff", "PageOn", "PageOff", "PageOff" }, dots.points.ConvertAll(p => p.sprite.name).ToArray());
+		// Rebuilt, the dots are the new ones alone.
+		dots.Creat();
+		Host.Step();
+		Assert.Equal(new[] { "PageOff", "PageOn", "PageOff", "PageOff" }, dots.points.ConvertAll(p => p.sprite.name).ToArray());
 	}
 
 	[Fact]
