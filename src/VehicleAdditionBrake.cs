@@ -1,7 +1,6 @@
 using DG.Tweening;
 using ExtensityMethodLibrary;
 using UnityEngine;
-using poly2Tri;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 

@@ -2,7 +2,6 @@ using System;
 using DG.Tweening;
 using ExtensityMethodLibrary;
 using UnityEngine;
-using poly2Tri;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
