@@ -40,7 +40,7 @@ public class BusParkMission : MonoBehaviour
 			waitPeopleCount = peoplePositions.emptyGetInPosition.Count;
 		}
 		TransformInfo t = new TransformInfo ();
-		DancePeople com = null;
+		DancePeople person = null;
 		PizzaCustomer customer = null;
 		// Only getInList is cleared here; customerList keeps growing across calls, so index 0
 		// stays the first customer ever created.
@@ -48,15 +48,15 @@ public class BusParkMission : MonoBehaviour
 		for (int i = 0; i < waitPeopleCount; i++) {
 			t.SaveInfo (peoplePositions.RandomGetInPosition (), false, true);
 			
-			com = InstantiateMissionPoint (t, peoplePrefabLoader.RandomDancePeoplePrefab ().gameObject).GetComponent<DancePeople> ();
-			customer = com.gameObject.GetComponent<PizzaCustomer> ();
+			person = InstantiateMissionPoint (t, peoplePrefabLoader.RandomDancePeoplePrefab ().gameObject).GetComponent<DancePeople> ();
+			customer = person.gameObject.GetComponent<PizzaCustomer> ();
 			// Customer sound triggers start disabled so waiting customers stay silent until the
 			// stop is served.
 			customer.soundTrigger.enabled = false;
-			getInList.Add (com);
+			getInList.Add (person);
 			customerList.Add (customer);
 			// Each spawned customer is snapped down onto the ground below its random position.
-			com.transform.position = com.GetGroundPosition (com.transform.position);
+			person.transform.position = person.GetGroundPosition (person.transform.position);
 		}
 		return getInList;
 	}

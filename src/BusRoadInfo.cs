@@ -80,7 +80,7 @@ public class BusRoadInfo : MonoBehaviour
 
 	public bool hasCopyPizza;
 
-	private bool showLevelOneFirstStationComplete2;
+	private bool showLevelTwoFirstStationComplete;
 
 
 	#endregion
@@ -265,11 +265,11 @@ public class BusRoadInfo : MonoBehaviour
 	{
 		NotificationCenter.DefaultCenter.PostNotification (this, "BusPeopleGoOffOver");
 		// A one-shot tip for level 2.
-		if (!showLevelOneFirstStationComplete2 && Main.Sington ().GetUserData ().nowlevel == 2) {
+		if (!showLevelTwoFirstStationComplete && Main.Sington ().GetUserData ().nowlevel == 2) {
 			DOVirtual.DelayedCall (1f, () => {
 				ShowTip_H_3 ();
 			}, false);
-			showLevelOneFirstStationComplete2 = true;
+			showLevelTwoFirstStationComplete = true;
 		}
 
 	}

@@ -305,7 +305,7 @@ public class CarParkUICtrl : MonoBehaviour {
 	/// </summary>
 	public bool ToggleSkipButton(bool targetFlg) {
 		//通知全部tutorial完成 开启跳过功能 
-		bool errorFlag=false;
+		bool hasSkipButton=false;
 		if (skipButton != null) {
 			if(Main.Sington().GetUserData().nowlevel>3)
 			{
@@ -316,9 +316,9 @@ public class CarParkUICtrl : MonoBehaviour {
 			if (controlButtonsRoot != null) {
 				controlButtonsRoot.localScale = targetFlg? Vector3.zero:Vector3.one;
 			}
-			errorFlag=true;
+			hasSkipButton=true;
 		}
-		return errorFlag;
+		return hasSkipButton;
 	}
 
 	public void ShowAngryFace(){

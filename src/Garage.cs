@@ -91,9 +91,9 @@ public class Garage : ZallalinComponent
 		{
 			// One show model per car is spawned up front; FreashPage only toggles which one is
 			// active.
-			GameObject gameObject = (GameObject)Object.Instantiate(Resources.Load("ShowBus/" + cars[j].toshow));
-			gameObject.transform.SetParent(busSpace, false);
-			carShows.Add(gameObject);
+			GameObject show = (GameObject)Object.Instantiate(Resources.Load("ShowBus/" + cars[j].toshow));
+			show.transform.SetParent(busSpace, false);
+			carShows.Add(show);
 			// If the saved car key matches no record, nowCar stays at its default of 0.
 			if (cars[j].Key == Main.Sington().GetUserData().nowcar)
 			{
@@ -160,7 +160,7 @@ public class Garage : ZallalinComponent
 		// blocked attempt does not use up the one-time tip.
 		if (WidgetManager.Instance.nowStackSize == 0)
 		{
-			GameObject tip = Instantiate(Resources.Load("Garege_Tip1")) as GameObject;
+			Instantiate(Resources.Load("Garege_Tip1"));
 			PlayerPrefs.SetInt("ShowGarageTip1", PlayerPrefs.GetInt("ShowGarageTip1", 0) + 1);
 
 		}
@@ -176,11 +176,11 @@ public class Garage : ZallalinComponent
 
 	public void PaintDragEnd(int i)
 	{
-		GDEItemData gDEItemData = cars[nowCar].paint_list[i];
+		GDEItemData item = cars[nowCar].paint_list[i];
 		// Cells 3 and 2 of the active views are checked for the item that landed in the centre;
 		// this assumes the scroller has at least four active cells.
 		CarItemsView carItemsView = paintScroller.activeCellViews[3] as CarItemsView;
-		if (carItemsView._data.Key == gDEItemData.Key)
+		if (carItemsView._data.Key == item.Key)
 		{
 			carItemsView.type = CarItemsView.ItemType.paint;
 			carItemsView.OnClick();
@@ -188,7 +188,7 @@ public class Garage : ZallalinComponent
 		else
 		{
 			CarItemsView carItemsView2 = paintScroller.activeCellViews[2] as CarItemsView;
-			if (carItemsView2._data.Key == gDEItemData.Key)
+			if (carItemsView2._data.Key == item.Key)
 			{
 				carItemsView2.type = CarItemsView.ItemType.paint;
 				carItemsView2.OnClick();
@@ -199,9 +199,9 @@ public class Garage : ZallalinComponent
 
 	public void WheelDragEnd(int i)
 	{
-		GDEItemData gDEItemData = cars[nowCar].wheel_list[i];
+		GDEItemData item = cars[nowCar].wheel_list[i];
 		CarItemsView carItemsView = wheelScroller.activeCellViews[3] as CarItemsView;
-		if (carItemsView._data.Key == gDEItemData.Key)
+		if (carItemsView._data.Key == item.Key)
 		{
 			carItemsView.type = CarItemsView.ItemType.wheel;
 			carItemsView.OnClick();
@@ -209,7 +209,7 @@ public class Garage : ZallalinComponent
 		else
 		{
 			CarItemsView carItemsView2 = wheelScroller.activeCellViews[2] as CarItemsView;
-			if (carItemsView2._data.Key == gDEItemData.Key)
+			if (carItemsView2._data.Key == item.Key)
 			{
 				carItemsView2.type = CarItemsView.ItemType.wheel;
 				carItemsView2.OnClick();
@@ -389,19 +389,19 @@ public class Garage : ZallalinComponent
 		}
 		// Stats scale linearly with level up to 5; e.g. maxSpeed 200, speedAdd 10 at level 2 gives
 		// 220, and 250 at the max, shown as 220/300 and 250/300.
-		float num = cars[nowCar].maxSpeed + (float)cars[nowCar].currentLevel * cars[nowCar].speedAdd;
-		float num2 = cars[nowCar].maxSpeed + 5f * cars[nowCar].speedAdd;
-		float num3 = cars[nowCar].maxHanding + (float)cars[nowCar].currentLevel * cars[nowCar].handingAdd;
-		float num4 = cars[nowCar].maxHanding + 5f * cars[nowCar].handingAdd;
-		speedLevel.value = num / 300f;
-		speedMaxLevel.value = num2 / 300f;
+		float speed = cars[nowCar].maxSpeed + cars[nowCar].currentLevel * cars[nowCar].speedAdd;
+		float topSpeed = cars[nowCar].maxSpeed + 5f * cars[nowCar].speedAdd;
+		float handling = cars[nowCar].maxHanding + cars[nowCar].currentLevel * cars[nowCar].handingAdd;
+		float topHandling = cars[nowCar].maxHanding + 5f * cars[nowCar].handingAdd;
+		speedLevel.value = speed / 300f;
+		speedMaxLevel.value = topSpeed / 300f;
 		// Handling bars use a scale of 60 while speed bars use 300.
-		handlLevel.value = num3 / 60f;
-		handlMaxLevel.value = num4 / 60f;
-		speedLevel2.value = num / 300f;
-		speedMaxLevel2.value = num2 / 300f;
-		handlLevel2.value = num3 / 60f;
-		handlMaxLevel2.value = num4 / 60f;
+		handlLevel.value = handling / 60f;
+		handlMaxLevel.value = topHandling / 60f;
+		speedLevel2.value = speed / 300f;
+		speedMaxLevel2.value = topSpeed / 300f;
+		handlLevel2.value = handling / 60f;
+		handlMaxLevel2.value = topHandling / 60f;
 		carNeedMoney.text = string.Empty + cars[nowCar].money;
 		CarNeedRealMoneyText.text =  "$"+GetNowCar().realmoney;
 		if (cars[nowCar].money == 0)
