@@ -62,10 +62,7 @@ public class BusParkMission : MonoBehaviour
 	}
 	public GameObject InstantiateMissionPoint (TransformInfo targetInfo, GameObject targetPrefab)
 	{
-		GameObject reslut = null;
-		if (reslut == null) {
-			reslut = Instantiate (targetPrefab);
-		}
+		GameObject reslut = Instantiate (targetPrefab);
 		// The instance is parented to this mission's parent rather than to the mission, so it
 		// survives when the mission object is destroyed.
 		reslut.transform.parent = transform.parent;

@@ -241,7 +241,7 @@ public class DancePeople : MonoBehaviour{
 	}
 
 	public Vector3 GetGroundPosition (Vector3 sourcePosition) {
-		return SetGroundPosition.GetGroundPosition (sourcePosition, groundDetectOffset, (int)groundLayer);
+		return SetGroundPosition.GetGroundPosition (sourcePosition, groundDetectOffset, groundLayer);
 	}
 
 	public bool HasGetOn()

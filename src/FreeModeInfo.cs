@@ -25,7 +25,7 @@ public class FreeModeInfo : MonoBehaviour
             NowStar.text = nowStarValue.ToString();
             TargetStar.text = Main.Sington().GetUserData().FreeModeUnockStarNumber.ToString();
             // Float division, e.g. 15 of 30 stars gives 0.5; fillAmount clamps to 0..1.
-            FillImage.fillAmount = (float)nowStarValue / ((float)(Main.Sington().GetUserData().FreeModeUnockStarNumber));
+            FillImage.fillAmount = (float)nowStarValue / Main.Sington().GetUserData().FreeModeUnockStarNumber;
         }
     }
 }

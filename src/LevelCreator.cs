@@ -141,11 +141,7 @@ public class LevelCreator : MonoBehaviour
 
     public GameObject CreateMissionPoint(MotorMissionPoint targetPoint, GameObject targetPrefab, bool useParkAreaPosition)
     {
-        GameObject selfobject = null;
-        if (selfobject == null)
-        {
-            selfobject = Instantiate(targetPrefab) as GameObject;
-        }
+        GameObject selfobject = Instantiate(targetPrefab);
         selfobject.transform.rotation = targetPoint.transform.rotation;
         if (useParkAreaPosition)
         {
@@ -285,11 +281,7 @@ public class LevelCreator : MonoBehaviour
 
     public GameObject InstantiateMissionPoint(TransformInfo targetInfo, GameObject targetPrefab)
     {
-        GameObject selfobject = null;
-        if (selfobject == null)
-        {
-            selfobject = Instantiate(targetPrefab) as GameObject;
-        }
+        GameObject selfobject = Instantiate(targetPrefab);
         selfobject.transform.parent = this.transform;
         selfobject.transform.rotation = Quaternion.Euler(targetInfo.rotation);
         selfobject.transform.position = targetInfo.position;
@@ -314,9 +306,6 @@ public class LevelCreator : MonoBehaviour
             if (motorGetOnAreaList[i] != null)
             {
                 motorGetOnAreaList[i].gameObject.SetActive(false);
-            }
-            else
-            {
             }
         }
     }

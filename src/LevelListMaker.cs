@@ -12,7 +12,7 @@ public class LevelListMaker : MonoBehaviour
 		List<GameObject> list = new List<GameObject>();
 		for (int i = 0; i < count; i++)
 		{
-			GameObject icon = (GameObject)Instantiate(iconPrefab);
+			GameObject icon = Instantiate(iconPrefab);
 			icon.name = "Level" + (i + 1);
 			icon.transform.SetParent(content, false);
 			list.Add(icon);

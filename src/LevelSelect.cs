@@ -17,8 +17,6 @@ public class LevelSelect : MonoBehaviour
         // Keys keep the schema order. Icon i is bound to keys[i] below.
         foreach(string key in result)
         {
-            GDELevelDataData level;
-            Main.Sington().GetGameDate().TryGetCustom(key, out level);
             keys.Add(key);
         }
         List<GameObject> levelIconList = maker.MakeList(keys.Count);

@@ -36,7 +36,7 @@ public class PartyBusWheelChanger : MonoBehaviour
             {
                 Destroy(currentWheel);
             }              
-            currentWheel = Instantiate(wheelPrefab, transform.position, transform.rotation) as GameObject;
+            currentWheel = Instantiate(wheelPrefab, transform.position, transform.rotation);
             currentWheel.transform.parent = transform;
             // Parenting after instantiating keeps the world scale, so the prefab's local scale is
             // copied back.

@@ -30,14 +30,14 @@ public class PizzaBoxItem : MonoBehaviour {
 	}
 
 	public void ToggleSelect (bool flag) {
-		if (flag != false)
+		if (flag)
 			pizzaPreview.color = selectColor;
 		else
 			pizzaPreview.color = unSelectColor;
 		if (selectFrame != null)
 			selectFrame.transform.localScale = flag ? Vector3.one : Vector3.zero;
 		if (unSelectFrame != null)
-			unSelectFrame.transform.localScale = flag == false ? Vector3.one : Vector3.zero;
+			unSelectFrame.transform.localScale = !flag ? Vector3.one : Vector3.zero;
 		// Only the selected box's button accepts clicks.
 		pizzaButton.enabled = flag;
 	}
