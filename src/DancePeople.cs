@@ -154,12 +154,12 @@ public class DancePeople : MonoBehaviour{
 	void Update () {
 		if(walkToTarget)
 		{
-			Quaternion temporignalQuaternion=transform.rotation;
+			Quaternion originalRotation=transform.rotation;
 			// Looks at the target only to read its yaw, then restores the rotation so it turns at
 			// no more than walkRotationSpeed.
 			transform.forward= walkPoints[nowPoint].position - transform.position;
 			Vector3 rotationTargetEuler=new Vector3(0,transform.eulerAngles.y,0);
-			transform.rotation=temporignalQuaternion;
+			transform.rotation=originalRotation;
 			transform.rotation=Quaternion.RotateTowards(transform.rotation,Quaternion.Euler(rotationTargetEuler),walkRotationSpeed*Time.deltaTime);
 			transform.Translate(0,0,walkForwardSpeed*Time.deltaTime);
 			currentDistanceVector=transform.position - walkPoints[nowPoint].position;
